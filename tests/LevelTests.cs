@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests : GameTest
+{
+	[Fact]
+	public void L1_normal_mode_starts_with_ten_monks_at_the_spawn_points()
+	{
+		Level("Normal");
+		Assert.Equal(0, Score.score);
+		Assert.Contains("score: 0", Printed);
+		List<SimpleAiMunk> monks = Enemies();
+		Assert.Equal(10, monks.Count);
+		Assert.All(monks, monk => Assert.True(monk.AttackMunk));
+		Assert.All(monks, monk => Assert.InRange(new Vector2(monk.transform.position.x, monk.transform.position.z).magnitude, 24.9f, 25.1f));
+		Assert.Null(Host.Find("cow(Clone)"));
+	}
+
+	[Theory]
+	[InlineData("Berserker", 25000, 40)]
+	[InlineData("God", 75000, 80)]
+	public void L1_harder_modes_start_with_score_and_seeded_kills(string mode, float score, float kills)
+	{
+		Level(mode);
+		Assert.Equal(score, Score.score);
+		Assert.Equal(kills, Score.passant);
+		Assert.InRange(Enemies().Count, 11, 12);
+		Assert.Contains(Enemies(), enemy => enemy.AttackKnight);
+	}
+
+	[Fact]
+	public void L2_the_joystick_moves_the_viking_and_auto_aim_turns_him()
+	{
+		Level();
+		Do("hold 110 60 1");
+		Vector3 position = Viking.transform.position;
+		Assert.InRange(position.x, 7.5f, 8.5f);
+		Assert.InRange(position.z, -0.1f, 0.1f);
+		Assert.True(Vector3.Angle(Viking.transform.forward, Vector3.right) < 1);
+		SimpleAiMunk monk = Place(Enemies()[0], position.x + 1, position.z + 4);
+		Do("wait 0");
+		Assert.True(Vector3.Angle(Viking.transform.forward, monk.transform.position - Viking.transform.position) < 1);
+		Vector3 facing = Viking.transform.forward;
+		Place(monk, position.x - facing.x * 4, position.z - facing.z * 4);
+		Do("wait 0");
+		Assert.True(Vector3.Angle(Viking.transform.forward, facing) < 1);
+	}
+
+	[Fact]
+	public void L3_melee_hits_the_target_and_its_neighbours_and_two_kills_show_the_spin_axe()
+	{
+		Level();
+		SimpleAiMunk target = Place(Enemies()[0], 0, 2);
+		SimpleAiMunk neighbour = Place(Enemies()[1], 1, 2);
+		Do("wait 0", "tap Melee");
+		Assert.Equal(20, target.health);
+		Assert.Equal(20, neighbour.health);
+		Assert.False(Get<GUIQuadObj>("SpinAxe").Visible);
+		Do("tap Melee");
+		Assert.True(target.playingDeath && neighbour.playingDeath);
+		Assert.Equal(200, Score.score);
+		Assert.True(Get<GUIQuadObj>("SpinAxe").Visible);
+	}
+
+	[Fact]
+	public void L4_spin_axe_kills_around_and_multiplies_the_points_made()
+	{
+		Level();
+		Place(Enemies()[0], 0, 2);
+		Place(Enemies()[1], 1, 2);
+		Do("wait 0", "tap Melee", "tap Melee");
+		List<SimpleAiMunk> near = Enemies().GetRange(0, 3);
+		Place(near[0], 0, 4);
+		Place(near[1], 4, 0);
+		Place(near[2], -3, -3);
+		Do("tap SpinAxe", "wait 0.5");
+		Assert.True(near.TrueForAll(monk => monk.playingDeath));
+		Assert.Contains("ComboCounter: 3 Kills", Printed);
+		Assert.False(Get<GUIQuadObj>("SpinAxe").Visible);
+		Assert.Equal(500, Score.score);
+		Do("wait 2.1");
+		Assert.Equal(500 + 300 * 2, Score.score);
+		Assert.Contains("ComboCounter: Combo 300 -> 900", Printed);
+	}
+
+	[Fact]
+	public void L5_roar_scares_enemies_speeds_the_viking_and_cools_down()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk near = Spawn("Enemies/peasantAttacker", 0, 5);
+		SimpleAiMunk far = Spawn("Enemies/peasantAttacker", 0, -25);
+		Do("wait 0", "tap Roar");
+		Assert.Equal(15, Viking.speed);
+		Assert.False(Get<GUIQuadObj>("Melee").Enabled);
+		Assert.False(Get<GUIQuadObj>("Roar").Enabled);
+		Assert.Contains("RoarCounter: 10", Printed);
+		Do("wait 0.4");
+		Assert.True(Get<GUIQuadObj>("Melee").Enabled);
+		Do("wait 0.7");
+		Assert.Equal(8, Viking.speed);
+		Assert.True(near.transform.position.magnitude > 8);
+		Assert.True(far.transform.position.magnitude < 22);
+		Do("tap Roar");
+		Assert.Equal(8, Viking.speed);
+		Do("wait 9.5");
+		Assert.True(Get<GUIQuadObj>("Roar").Enabled);
+		Assert.EndsWith("RoarCounter: \n", Printed);
+	}
+}
