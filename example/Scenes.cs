@@ -157,7 +157,7 @@ public static class Scenes
 		Clip(animation, "hurt", 0.5f);
 		foreach (string death in new string[] { "death01", "death02", "death03", "death04" })
 			Clip(animation, death, 2);
-		go.AddComponent<Rigidbody>();
+		go.AddComponent<Rigidbody>().useGravity = false;
 		go.AddComponent<Collider>().radius = 1.2f;
 		SimpleAiMunk ai = go.AddComponent<SimpleAiMunk>();
 		ai.audioSourceVoice = go.AddComponent<AudioSource>();

@@ -201,7 +201,7 @@ namespace UnityEngine
 				if (body.useGravity)
 					body.velocity += gravity * dt;
 				Vector3 p = go.transform.position + body.velocity * dt;
-				if (p.y < 0)
+				if (p.y < 0 && body.velocity.y < 0)
 				{
 					p.y = 0;
 					body.velocity = Vector3.zero;

@@ -13,7 +13,7 @@ public class LevelTests : GameTest
 		List<SimpleAiMunk> monks = Enemies();
 		Assert.Equal(10, monks.Count);
 		Assert.All(monks, monk => Assert.True(monk.AttackMunk));
-		Assert.All(monks, monk => Assert.InRange(new Vector2(monk.transform.position.x, monk.transform.position.z).magnitude, 24.9f, 25.1f));
+		Assert.All(monks, monk => Assert.InRange(Flat(monk.transform.position), 24.9f, 25.1f));
 		Assert.Null(Host.Find("cow(Clone)"));
 	}
 
@@ -107,5 +107,105 @@ public class LevelTests : GameTest
 		Do("wait 9.5");
 		Assert.True(Get<GUIQuadObj>("Roar").Enabled);
 		Assert.EndsWith("RoarCounter: \n", Printed);
+	}
+
+	[Fact]
+	public void L6_a_monk_chases_and_strikes_then_flees_wounded_through_the_woods()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk monk = Spawn("Enemies/peasantAttacker", 0, 10);
+		Do("wait 2.5");
+		Assert.InRange(Vector3.Distance(monk.transform.position, Viking.transform.position), 2.3f, 2.5f);
+		Assert.True(Viking.health < 100);
+		Assert.Equal(0, (100 - Viking.health) % 2.5f);
+		Do("tap Melee", "wait 1");
+		Assert.True(Vector3.Distance(monk.transform.position, Viking.transform.position) > 5);
+		Do("wait 9");
+		Assert.True(monk == null);
+		Assert.Equal(1, Score.escaped);
+	}
+
+	[Theory]
+	[InlineData("Enemies/knight", 4)]
+	[InlineData("Enemies/fenris", 3)]
+	public void Each_enemy_type_strikes_for_its_own_damage(string prefab, float damage)
+	{
+		Level();
+		ClearEnemies();
+		Spawn(prefab, 0, 4);
+		Do("wait 1.5");
+		Assert.True(Viking.health < 100);
+		Assert.Equal(0, (100 - Viking.health) % damage);
+	}
+
+	[Fact]
+	public void An_archer_stops_at_eight_units_and_its_arrows_wound()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk archer = Spawn("Enemies/archer", 0, 14);
+		for (int frame = 0; frame < 90 && Viking.health == 100; frame++)
+			Do("wait 0");
+		Assert.Equal(98.5f, Viking.health);
+		Assert.NotNull(Viking.transform.FindChild("blood(Clone)"));
+		Assert.InRange(Vector3.Distance(archer.transform.position, Viking.transform.position), 7.7f, 8f);
+	}
+
+	[Fact]
+	public void The_dead_play_a_death_sink_and_go()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk monk = Spawn("Enemies/peasantAttacker", 0, 2);
+		Do("wait 0", "tap Melee", "tap Melee");
+		Assert.Matches("death0[1-4]", DeathClip(monk));
+		Do("wait 4.2");
+		Assert.True(monk.transform.position.y < 0);
+		Do("wait 2");
+		Assert.True(monk == null);
+	}
+
+	static string DeathClip(SimpleAiMunk monk)
+	{
+		foreach (string clip in new string[] { "death01", "death02", "death03", "death04" })
+			if (monk.animation.IsPlaying(clip))
+				return clip;
+		return "";
+	}
+
+	[Fact]
+	public void L7_a_kill_adds_its_points_counts_its_type_and_a_new_enemy_comes()
+	{
+		Level();
+		Place(Enemies()[0], 0, 2);
+		Place(Enemies()[1], 1, 2);
+		Do("wait 0", "tap Melee", "tap Melee");
+		Assert.Contains("score: 100", Printed);
+		Assert.Contains("score: 200", Printed);
+		Assert.Equal(2, Score.passant);
+		Assert.Single(Enemies(enemy => Flat(enemy.transform.position) > 24.9f));
+	}
+
+	static float Flat(Vector3 position)
+	{
+		return new Vector2(position.x, position.z).magnitude;
+	}
+
+	[Theory]
+	[InlineData(30, 0, 0, 0, 12)]
+	[InlineData(36, 0, 1, 0, 11)]
+	[InlineData(60, 0, 3, 0, 9)]
+	[InlineData(300, 4, 6, 1, 1)]
+	public void Spawning_follows_the_kill_ratios_within_the_caps(float peasantKills, int archers, int knights, int wolves, int monks)
+	{
+		Level();
+		ClearEnemies();
+		Score.passant = peasantKills;
+		Score.updateScore(0, "None");
+		Assert.Equal(archers, Enemies(enemy => enemy.AttackArcher).Count);
+		Assert.Equal(knights, Enemies(enemy => enemy.AttackKnight).Count);
+		Assert.Equal(wolves, Enemies(enemy => enemy.fenris).Count);
+		Assert.Equal(monks, Enemies(enemy => enemy.AttackMunk).Count);
 	}
 }
