@@ -266,12 +266,12 @@ public static class Scenes
 		control.parPlayerDeath = playerDeath;
 		control.HammerBang = hammerBang;
 		control.Tramble = tramble;
-		control.Axe = Make("Axe", viking.transform);
-		control.Hammer = Inactive(Make("Hammer", viking.transform));
-		control.BigSword = Inactive(Make("BigSword", viking.transform));
-		control.Flame = Inactive(Make("Flame", viking.transform));
-		control.Fire = Inactive(Make("Fire", viking.transform));
-		control.FireTrail = Inactive(Make("FireTrail", viking.transform));
+		control.Axe = Make("VikingAxe", viking.transform);
+		control.Hammer = Inactive(Make("VikingHammer", viking.transform));
+		control.BigSword = Inactive(Make("VikingBigSword", viking.transform));
+		control.Flame = Inactive(Make("VikingFlame", viking.transform));
+		control.Fire = Inactive(Make("VikingFire", viking.transform));
+		control.FireTrail = Inactive(Make("VikingFireTrail", viking.transform));
 
 		GameObject hud = Make("HUD");
 		hud.AddComponent<GUIQuadMgr>();

@@ -43,10 +43,16 @@ public abstract class GameTest : IDisposable
 	/// <summary>Loads level01 in a mode, as the menu's mode buttons leave it, and runs its first frame.</summary>
 	protected static void Level(string mode = "Normal")
 	{
+		Load(mode);
+		Do("wait 0");
+	}
+
+	/// <summary>Loads level01 without running a frame, so a test can set a value as the editor would.</summary>
+	protected static void Load(string mode)
+	{
 		PlayerPrefs.SetString("Mode", mode);
 		Scenes.Register();
 		Host.Load("level01");
-		Do("wait 0");
 	}
 
 	protected static T Get<T>(string name) where T : Component

@@ -208,4 +208,72 @@ public class LevelTests : GameTest
 		Assert.Equal(wolves, Enemies(enemy => enemy.fenris).Count);
 		Assert.Equal(monks, Enemies(enemy => enemy.AttackMunk).Count);
 	}
+
+	[Fact]
+	public void L8_a_dropped_box_leaves_a_power_for_the_viking()
+	{
+		Load("Normal");
+		Score.powerUpThreshold = 1;
+		ClearEnemies();
+		Do("wait 1");
+		GameObject box = Host.Find("box01Tramble_obstacle(Clone)");
+		Assert.InRange(box.transform.position.y, 5.9f, 6);
+		Assert.Equal(2, box.transform.position.z);
+		Do("wait 1.5");
+		Assert.Equal(0, box.transform.position.y);
+		Do("tap Melee", "hold 60 90 0.2");
+		Assert.True(box == null);
+		Assert.True(Get<GUIQuadObj>("Tramble").Visible);
+		SimpleAiMunk monk = Spawn("Enemies/peasantAttacker", 2, 2);
+		Do("tap Tramble");
+		Assert.Equal(1.5f, Viking.transform.localScale.x);
+		Do("wait 0");
+		Assert.True(monk.playingDeath);
+		Assert.False(Get<GUIQuadObj>("Tramble").Visible);
+		Do("wait 5");
+		Assert.Equal(1, Viking.transform.localScale.x);
+		Do("wait 1.1");
+		Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"), enemy => enemy.name.StartsWith("box01"));
+	}
+
+	[Theory]
+	[InlineData("Sword")]
+	[InlineData("Axe")]
+	public void Sword_and_axe_powers_change_the_weapon_for_ten_seconds(string power)
+	{
+		Level();
+		ClearEnemies();
+		Spawn("Props/box01" + power + "_obstacle", 0, 2);
+		Do("wait 0", "tap Melee", "hold 60 90 0.2");
+		Assert.Equal(power == "Sword" ? 15 : 5, Viking.attackDistance);
+		Assert.Equal(power == "Axe" ? 500 : 20, Viking.meleeDmg);
+		Assert.Equal(power == "Axe" ? 1000 : 200, Viking.spinAxeDmg);
+		Assert.Equal(power == "Sword", Host.Find("VikingBigSword").active);
+		Do("wait 10");
+		Assert.Equal(5, Viking.attackDistance);
+		Assert.Equal(20, Viking.meleeDmg);
+		Assert.False(Host.Find("VikingBigSword").active || Host.Find("VikingFlame").active);
+	}
+
+	[Fact]
+	public void The_hammer_power_strikes_far_once_and_an_untaken_power_vanishes()
+	{
+		Level();
+		ClearEnemies();
+		Spawn("Props/box01Hammer_obstacle", 0, 2);
+		Do("wait 0", "tap Melee", "hold 60 90 0.2");
+		SimpleAiMunk near = Spawn("Enemies/knight", 0, 14);
+		SimpleAiMunk far = Spawn("Enemies/knight", 0, -18);
+		Do("wait 0", "tap Hammer", "wait 0");
+		Assert.Equal(80 - 400, near.health);
+		Assert.Equal(80, far.health);
+		Assert.NotNull(Host.Find("HammerBang(Clone)"));
+		Assert.False(Get<GUIQuadObj>("Hammer").Visible);
+		Spawn("Props/box01Axe_obstacle", 0, -3);
+		Do("wait 2", "tap Melee");
+		Assert.NotNull(Host.Find("powerAxe(Clone)"));
+		Do("wait 20.1");
+		Assert.Null(Host.Find("powerAxe(Clone)"));
+		Assert.True(Score.isPowerUpSpawnsEnabled);
+	}
 }
