@@ -276,4 +276,45 @@ public class LevelTests : GameTest
 		Assert.Null(Host.Find("powerAxe(Clone)"));
 		Assert.True(Score.isPowerUpSpawnsEnabled);
 	}
+
+	[Fact]
+	public void L9_a_skull_scores_its_power_and_vanishes_after_ten_seconds()
+	{
+		Level();
+		ClearEnemies();
+		Spawn("Enemies/knight", 0, 2);
+		Do("wait 0", "tap Melee", "tap Melee", "tap Melee", "tap Melee");
+		Assert.NotNull(Host.Find("skull(Clone)"));
+		Do("hold 60 90 0.2");
+		Assert.Equal(300 + 20, Score.score);
+		Assert.Null(Host.Find("skull(Clone)"));
+		Spawn("Enemies/knight", Viking.transform.position.x, Viking.transform.position.z + 2.3f);
+		Do("wait 0", "tap Melee", "tap Melee", "tap Melee", "tap Melee", "wait 9.8");
+		Assert.NotNull(Host.Find("skull(Clone)"));
+		Do("wait 0.3");
+		Assert.Null(Host.Find("skull(Clone)"));
+	}
+
+	[Fact]
+	public void L10_cows_appear_on_free_points_score_as_livestock_and_leave_health()
+	{
+		Load("Normal");
+		Get<CowSpawnPointController>("score").spawnTime = 1;
+		Do("wait 0");
+		ClearEnemies();
+		Do("wait 1");
+		GameObject cow = Host.Find("cow(Clone)");
+		CowSpawnPoint point = cow.GetComponent<SimpleAiMunk>().cowSpawn;
+		Assert.True(point.taken);
+		Assert.Equal(point.transform.position, cow.transform.position);
+		Viking.transform.position = point.transform.position - new Vector3(0, 0, 2);
+		Do("wait 0", "tap Melee");
+		Assert.True(cow == null);
+		Assert.Equal(1, Score.animal);
+		Assert.Equal(50, Score.score);
+		Assert.False(point.taken);
+		Viking.health = 90;
+		Do("hold 60 90 0.2");
+		Assert.Equal(100, Viking.health);
+	}
 }
