@@ -317,4 +317,84 @@ public class LevelTests : GameTest
 		Do("hold 60 90 0.2");
 		Assert.Equal(100, Viking.health);
 	}
+
+	[Fact]
+	public void L11_the_health_bar_follows_health_and_blood_shows_as_it_falls()
+	{
+		Level();
+		GameObject bar = Host.Find("health");
+		Assert.Equal(1, bar.transform.localScale.x);
+		Assert.False(Host.Find("Blood60").renderer.enabled);
+		Viking.Hit(45);
+		Assert.Equal(0.55f, bar.transform.localScale.x, 3);
+		Assert.True(Host.Find("Blood60").renderer.enabled);
+		Assert.False(Host.Find("Blood30").renderer.enabled);
+		Viking.Hit(30);
+		Assert.True(Host.Find("Blood30").renderer.enabled);
+		Viking.Hit(30);
+		Assert.Equal(0, bar.transform.localScale.x);
+	}
+
+	[Fact]
+	public void L12_death_fixes_the_stats_and_the_end_camera_shows_them()
+	{
+		PlayerPrefs.SetInt("1", 150);
+		PlayerPrefs.SetInt("Combined_PeasantKills", 7);
+		Level();
+		Place(Enemies()[0], 0, 2);
+		Place(Enemies()[1], 1, 2);
+		Do("wait 0", "tap Melee", "tap Melee");
+		Viking.Hit(100);
+		Do("wait 4.9");
+		Assert.False(Host.Find("YouDied").active);
+		Assert.True(Host.Find("Main Camera").camera.enabled);
+		Do("wait 0.2");
+		Assert.True(Host.Find("YouDied").active);
+		Assert.False(Host.Find("Main Camera").camera.enabled);
+		Assert.True(Host.Find("EndCam").camera.enabled);
+		Assert.Contains("DeathText: Score - 200\nPeasants - 2\nKnights - 0\nArchers - 0\nLivestock - 0\nFenris Wolf - 0", Printed);
+		Assert.Equal(200, PlayerPrefs.GetInt("1"));
+		Assert.Equal(9, PlayerPrefs.GetInt("Combined_PeasantKills"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Combined_CowKills"));
+	}
+
+	[Theory]
+	[InlineData(0, "0")]
+	[InlineData(999, "999")]
+	[InlineData(1000, "1.000")]
+	[InlineData(25000, "25.000")]
+	[InlineData(1234567, "1.234.567")]
+	public void The_death_screen_dots_the_score_every_three_digits(int score, string text)
+	{
+		Assert.Equal(text, new GameObject().AddComponent<YouDied>().devideByThousand(score));
+	}
+
+	[Theory]
+	[InlineData("Berserker", 30000, 30000)]
+	[InlineData("God", 0, 75000)]
+	public void Seeded_kills_are_taken_off_and_only_a_better_score_is_kept(string mode, int oldBest, int best)
+	{
+		PlayerPrefs.SetInt("1", oldBest);
+		Level(mode);
+		Viking.Hit(100);
+		Do("wait 5.1");
+		Assert.Contains("Peasants - 0\n", Printed);
+		Assert.Equal(best, PlayerPrefs.GetInt("1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Combined_PeasantKills"));
+	}
+
+	[Fact]
+	public void L13_a_low_touch_on_the_death_screen_goes_back_to_the_menu_with_new_unlocks()
+	{
+		Level("Berserker");
+		Score.updateScore(1);
+		Viking.Hit(100);
+		Do("wait 5.1", "tap 240 250");
+		Assert.DoesNotContain("load menu", Printed);
+		Do("tap 240 150");
+		Assert.Contains("load menu", Printed);
+		Assert.NotNull(Host.Find("MainMenu"));
+		Assert.Equal("Unlocked", PlayerPrefs.GetString("Berserker"));
+		Assert.NotEqual("Unlocked", PlayerPrefs.GetString("God"));
+	}
 }
