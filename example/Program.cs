@@ -27,6 +27,7 @@ public static class Program
 	public static void Command(string line)
 	{
 		string[] word = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		KeyCode key;
 		if (word.Length == 0)
 			return;
 		if (word[0] == "tap" && word.Length == 2)
@@ -42,9 +43,9 @@ public static class Program
 			Hold(new Vector2(Number(word[1]), Number(word[2])), FrameTime);
 		else if (word[0] == "hold" && word.Length == 4)
 			Hold(new Vector2(Number(word[1]), Number(word[2])), Number(word[3]));
-		else if (word[0] == "key" && word.Length == 2)
+		else if (word[0] == "key" && word.Length == 2 && Enum.TryParse(word[1], out key))
 		{
-			Host.Keys((KeyCode)Enum.Parse(typeof(KeyCode), word[1]));
+			Host.Keys(key);
 			Run(FrameTime);
 			Host.Keys();
 		}

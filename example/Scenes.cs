@@ -115,12 +115,10 @@ public static class Scenes
 		god.CitySelect = cityPanel;
 	}
 
-	static AnimationState Clip(Animation animation, string name, float length, WrapMode mode = WrapMode.Once)
+	static void Clip(Animation animation, string name, float length, WrapMode mode = WrapMode.Once)
 	{
-		AnimationState clip = animation[name];
-		clip.length = length;
-		clip.wrapMode = mode;
-		return clip;
+		animation[name].length = length;
+		animation[name].wrapMode = mode;
 	}
 
 	/// <summary>Something the Viking picks up by walking into it.</summary>
@@ -132,7 +130,7 @@ public static class Scenes
 		return Host.Prefab(kind.gameObject);
 	}
 
-	static GameObject SpriteAnimation(string path, bool loop)
+	static void SpriteAnimation(string path, bool loop)
 	{
 		GameObject go = Make(path.Substring(path.IndexOf('/') + 1));
 		go.AddComponent<Renderer>();
@@ -142,7 +140,7 @@ public static class Scenes
 		frames.AnimationMax = 8;
 		frames.animationFrameRate = 20;
 		frames.loop = loop;
-		return Host.Prefab(go, path);
+		Host.Prefab(go, path);
 	}
 
 	static SimpleAiMunk Enemy(string path, string mesh, float points, float health, GameObject skull)

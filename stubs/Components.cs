@@ -238,7 +238,7 @@ namespace UnityEngine
 		static bool Moves(Collider c) { return c.rigidbody != null || c.GetComponent(typeof(CharacterController)) != null; }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary }
 
 	public struct Touch
 	{
@@ -246,7 +246,7 @@ namespace UnityEngine
 		public TouchPhase phase;
 	}
 
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { Escape }
 
 	/// <summary>Fed by the host part: screen 480 x 320, origin bottom-left.</summary>
 	public static class Input
