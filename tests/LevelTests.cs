@@ -140,6 +140,23 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
+	public void A_knight_charges_now_and_then()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk knight = Spawn("Enemies/knight", 0, -150);
+		List<float> speeds = new List<float>();
+		for (int second = 0; second < 20; second++)
+		{
+			float before = knight.transform.position.z;
+			Do("wait 1");
+			speeds.Add(knight.transform.position.z - before);
+		}
+		Assert.All(speeds.GetRange(1, 9), speed => Assert.InRange(speed, 5.5f, 7.5f));
+		Assert.Contains(speeds, speed => speed > 9.5f);
+	}
+
+	[Fact]
 	public void An_archer_stops_at_eight_units_and_its_arrows_wound()
 	{
 		Level();
