@@ -18,10 +18,14 @@ public class EndCam : MonoBehaviour {
 		StaticController finalstats = new StaticController();
 		if(finalstats.Score > PlayerPrefs.GetInt("1"))
 			PlayerPrefs.SetInt("1", finalstats.Score);
-		PlayerPrefs.SetInt("Combined_PeasantKills", PlayerPrefs.GetInt("Combined_PeasantKills") + finalstats.Peasants);
-		PlayerPrefs.SetInt("Combined_KnightKills", PlayerPrefs.GetInt("Combined_KnightKills") + finalstats.Knights);
-		PlayerPrefs.SetInt("Combined_ArcherKills", PlayerPrefs.GetInt("Combined_ArcherKills") + finalstats.Archers);
-		PlayerPrefs.SetInt("Combined_CowKills", PlayerPrefs.GetInt("Combined_CowKills") + finalstats.Cows);
-		PlayerPrefs.SetInt("Combined_FenrisKills", PlayerPrefs.GetInt("Combined_FenrisKills") + finalstats.Fenris);
+		addKills("Combined_PeasantKills", finalstats.Peasants);
+		addKills("Combined_KnightKills", finalstats.Knights);
+		addKills("Combined_ArcherKills", finalstats.Archers);
+		addKills("Combined_CowKills", finalstats.Cows);
+		addKills("Combined_FenrisKills", finalstats.Fenris);
+	}
+	
+	void addKills(string key, int kills){
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + kills);
 	}
 }

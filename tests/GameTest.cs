@@ -72,7 +72,7 @@ public abstract class GameTest : IDisposable
 		return found;
 	}
 
-	/// <summary>Leaves only the given enemy near the Viking, at (x, 0, z); the others wait far away.</summary>
+	/// <summary>Moves an enemy to (x, 0, z).</summary>
 	protected static SimpleAiMunk Place(SimpleAiMunk enemy, float x, float z)
 	{
 		enemy.transform.position = new Vector3(x, 0, z);
