@@ -75,7 +75,7 @@ public class OpenFeintCaller : MonoBehaviour {
 				
 				
 			// FenrisKiller
-			if(PlayerPrefs.GetInt("Combined_PeasantKills") >= 1) {
+			if(PlayerPrefs.GetInt("Combined_FenrisKills") >= 1) {
 				OpenFeintController.openFeint.UnlockAchievement(964422);
 			}	
 				

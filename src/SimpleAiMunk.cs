@@ -433,8 +433,8 @@ public class SimpleAiMunk : MonoBehaviour
         Vector3 newDirection = new Vector3();
 
         // Turns 30 degrees at a time until the 2 unit ray is free of obstacles. If all twelve
-        // headings are blocked, this loop never ends.
-        while (true)
+        // headings are blocked, the unit stays where it is.
+        for (int turn = 0; turn < 12; turn++)
         {
             MySelf.Rotate(MySelf.up, 30f, Space.Self);
             //Check rotation
@@ -456,6 +456,7 @@ public class SimpleAiMunk : MonoBehaviour
                 return newDirection;
             }
         }
+        return MySelf.position;
     }
 
     //Calc distance between objects to navigate and find a good escape point or attack state
@@ -604,7 +605,8 @@ public class SimpleAiMunk : MonoBehaviour
             // units cost no animation.
             if (distanceBet < 24f)
             {
-                Mesh.renderer.enabled = true;
+                if (Mesh)
+                    Mesh.renderer.enabled = true;
                 //Not in escape state, check AttackMunk and at distance
                 if (!this.AttackArcher && this.state == State.attackMunk)
                 {
@@ -667,7 +669,8 @@ public class SimpleAiMunk : MonoBehaviour
             }
             else
             {
-                Mesh.renderer.enabled = false;
+                if (Mesh)
+                    Mesh.renderer.enabled = false;
                 animation.Stop();
                 //Rewind sto start anim 
                 animation.Rewind();
@@ -685,8 +688,7 @@ public class SimpleAiMunk : MonoBehaviour
         {
             AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, 6)];
 
-            // This sets the weapon source's pitch, while the clip plays on the voice source.
-            audioSourceWeapon.pitch = pitchTone;
+            audioSourceVoice.pitch = pitchTone;
             playNPCSound(audioSourceVoice, clip, false);
 
             animation.Play("hurt");
@@ -748,7 +750,7 @@ public class SimpleAiMunk : MonoBehaviour
         {
             //play a random yield sound and let animation for hurt play when health is in range
             AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, 6)];
-            audioSourceWeapon.pitch = pitchTone;
+            audioSourceVoice.pitch = pitchTone;
             playNPCSound(audioSourceVoice, clip, false);
 
             state = State.escape;

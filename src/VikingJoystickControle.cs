@@ -178,7 +178,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		if(!BIGSword && !burningAxe)
 			{
 			meleeDmg = 20;
-			spinAxeDmg = 500;
+			spinAxeDmg = 200;
 			attackDistance = 5.0f;
 			autoAttackAngle = 120.0f;
 			autoAttackDistance = 5.0f;
@@ -526,7 +526,7 @@ public class VikingJoystickControle:MonoBehaviour {
 							if(tjeckWithinDistance(enemy,5)){
 								SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
 								tmpTakeDmg = other_simpleAiMunk.takeDmg(spinAxeDmg);
-								playVikingSound(audioSourceWeapon, audioBlood, true);
+								playVikingSound(audioSourceWeapon, audioBlood, false);
 								if(tmpTakeDmg){		
 									killCounter++;
 									comboCounter.UpdateCounter(killCounter);
@@ -552,7 +552,7 @@ public class VikingJoystickControle:MonoBehaviour {
 					if(tjeckWithinDistance(enemy,15)){
 						SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
 						tmpTakeDmg = other_simpleAiMunk.takeDmg(hammerDmg);
-						playVikingSound(audioSourceSwing, audioBlood, true);
+						playVikingSound(audioSourceSwing, audioBlood, false);
 						if(tmpTakeDmg){		
 							killCounter++;
 							comboCounter.UpdateCounter(killCounter);
@@ -578,7 +578,7 @@ public class VikingJoystickControle:MonoBehaviour {
 					if(tjeckWithinDistance(enemy,3)){
 						SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
 						tmpTakeDmg = other_simpleAiMunk.takeDmg(hammerDmg);
-						playVikingSound(audioSourceSwing, audioBlood, true);
+						playVikingSound(audioSourceSwing, audioBlood, false);
 						if(tmpTakeDmg){		
 							killCounter++;
 							comboCounter.UpdateCounter(killCounter);
@@ -662,7 +662,8 @@ public class VikingJoystickControle:MonoBehaviour {
 				BIGSword = true;
 				tempPower.destroyMe();
 				ChangeWeapon();
-					StartCoroutine(weaponWait(10));
+					StopCoroutine("weaponWait");
+					StartCoroutine("weaponWait", 10.0f);
 			}//if
 			
 			if(tempPower.chosenPower == SpecialPower.powerType.Axe){
@@ -672,7 +673,8 @@ public class VikingJoystickControle:MonoBehaviour {
 					burningAxe = true;
 				tempPower.destroyMe();
 				ChangeWeapon();
-					StartCoroutine(weaponWait(10));
+					StopCoroutine("weaponWait");
+					StartCoroutine("weaponWait", 10.0f);
 			}//if
 			
 			

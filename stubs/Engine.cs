@@ -336,6 +336,13 @@ namespace UnityEngine
 		/// <summary>The body runs at once up to its first yield.</summary>
 		public void StartCoroutine(IEnumerator routine) { Host.Run(new Host.Routine { owner = this, body = routine }); }
 
+		/// <summary>Starts the named coroutine method with its argument, so StopCoroutine can stop it by that name.</summary>
+		public void StartCoroutine(string methodName, object value)
+		{
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Host.Run(new Host.Routine { owner = this, name = methodName, body = (IEnumerator)m.Invoke(this, new object[] { value }) });
+		}
+
 		/// <summary>Stops only the coroutines started by that name.</summary>
 		public void StopCoroutine(string methodName) { Host.routines.RemoveAll(r => r.owner == this && r.body != null && r.name == methodName); }
 

@@ -126,6 +126,30 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Score.escaped);
 	}
 
+	[Fact]
+	public void An_enemy_with_no_attack_flag_stands_idle()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk idle = Spawn("Enemies/peasantAttacker", 0, 10);
+		idle.AttackMunk = false;
+		Do("wait 1");
+		Assert.True(idle.animation.IsPlaying("idle"));
+		Assert.Equal(10, idle.transform.position.z);
+	}
+
+	[Fact]
+	public void A_monk_boxed_in_by_obstacles_waits_and_the_game_goes_on()
+	{
+		Level();
+		ClearEnemies();
+		SimpleAiMunk monk = Spawn("Enemies/peasantAttacker", 0, 10);
+		for (int i = 0; i < 6; i++)
+			Spawn("Props/box01Sword_obstacle", 1.8f * (float)System.Math.Sin(i * System.Math.PI / 3), 10 + 1.8f * (float)System.Math.Cos(i * System.Math.PI / 3));
+		Do("wait 1");
+		Assert.Equal(new Vector3(0, 0, 10), monk.transform.position);
+	}
+
 	[Theory]
 	[InlineData("Enemies/knight", 4)]
 	[InlineData("Enemies/fenris", 3)]
@@ -268,6 +292,22 @@ public class LevelTests : GameTest
 		Assert.Equal(power == "Sword", Host.Find("VikingBigSword").active);
 		Do("wait 10");
 		Assert.Equal(5, Viking.attackDistance);
+		Assert.Equal(20, Viking.meleeDmg);
+		Assert.False(Host.Find("VikingBigSword").active || Host.Find("VikingFlame").active);
+	}
+
+	[Fact]
+	public void A_second_weapon_power_lasts_its_full_ten_seconds()
+	{
+		Level();
+		ClearEnemies();
+		Spawn("Props/box01Sword_obstacle", 0, 2);
+		Do("wait 0", "tap Melee", "hold 60 90 0.2", "wait 5");
+		Spawn("Props/box01Axe_obstacle", Viking.transform.position.x, Viking.transform.position.z + 2);
+		Do("wait 0", "tap Melee", "hold 60 90 0.2", "wait 5");
+		Assert.Equal(500, Viking.meleeDmg);
+		Assert.Equal(15, Viking.attackDistance);
+		Do("wait 5");
 		Assert.Equal(20, Viking.meleeDmg);
 		Assert.False(Host.Find("VikingBigSword").active || Host.Find("VikingFlame").active);
 	}

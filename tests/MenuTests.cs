@@ -177,11 +177,11 @@ public class MenuTests : GameTest
 	[Theory]
 	[InlineData("Combined_CowKills", 99, new int[0])]
 	[InlineData("Combined_CowKills", 100, new int[] { 964392, 964382 })]
-	[InlineData("Combined_PeasantKills", 200, new int[] { 964432, 964422 })]
+	[InlineData("Combined_PeasantKills", 200, new int[] { 964432 })]
 	[InlineData("Combined_KnightKills", 199, new int[] { 964492 })]
 	[InlineData("Combined_KnightKills", 200, new int[] { 964492, 964502 })]
 	[InlineData("Combined_ArcherKills", 200, new int[] { 964482, 964512 })]
-	[InlineData("Combined_FenrisKills", 100, new int[] { 964442, 964452 })]
+	[InlineData("Combined_FenrisKills", 100, new int[] { 964422, 964442, 964452 })]
 	[InlineData("Combined_CowKills", 1349, new int[] { 964392, 964382, 964462, 964522 })]
 	[InlineData("Combined_CowKills", 10000, new int[] { 964392, 964382, 964462, 964472, 964522, 964532 })]
 	public void Achievements_follow_the_combined_kills(string key, int kills, int[] achievements)
