@@ -86,6 +86,13 @@ public abstract class GameTest : IDisposable
 		return go.GetComponent<SimpleAiMunk>();
 	}
 
+	/// <summary>Drops a power box 2 units ahead of the Viking, smashes it and walks into its power.</summary>
+	protected static void TakePower(string power)
+	{
+		Spawn("Props/box01" + power + "_obstacle", Viking.transform.position.x, Viking.transform.position.z + 2);
+		Do("wait 0", "tap Melee", "hold 60 90 0.2");
+	}
+
 	/// <summary>Removes the enemies that the level spawned at its start.</summary>
 	protected static void ClearEnemies()
 	{

@@ -284,8 +284,7 @@ public class LevelTests : GameTest
 	{
 		Level();
 		ClearEnemies();
-		Spawn("Props/box01" + power + "_obstacle", 0, 2);
-		Do("wait 0", "tap Melee", "hold 60 90 0.2");
+		TakePower(power);
 		Assert.Equal(power == "Sword" ? 15 : 5, Viking.attackDistance);
 		Assert.Equal(power == "Axe" ? 500 : 20, Viking.meleeDmg);
 		Assert.Equal(power == "Axe" ? 1000 : 200, Viking.spinAxeDmg);
@@ -301,10 +300,10 @@ public class LevelTests : GameTest
 	{
 		Level();
 		ClearEnemies();
-		Spawn("Props/box01Sword_obstacle", 0, 2);
-		Do("wait 0", "tap Melee", "hold 60 90 0.2", "wait 5");
-		Spawn("Props/box01Axe_obstacle", Viking.transform.position.x, Viking.transform.position.z + 2);
-		Do("wait 0", "tap Melee", "hold 60 90 0.2", "wait 5");
+		TakePower("Sword");
+		Do("wait 5");
+		TakePower("Axe");
+		Do("wait 5");
 		Assert.Equal(500, Viking.meleeDmg);
 		Assert.Equal(15, Viking.attackDistance);
 		Do("wait 5");
@@ -317,8 +316,7 @@ public class LevelTests : GameTest
 	{
 		Level();
 		ClearEnemies();
-		Spawn("Props/box01Hammer_obstacle", 0, 2);
-		Do("wait 0", "tap Melee", "hold 60 90 0.2");
+		TakePower("Hammer");
 		SimpleAiMunk near = Spawn("Enemies/knight", 0, 14);
 		SimpleAiMunk far = Spawn("Enemies/knight", 0, -18);
 		Do("wait 0", "tap Hammer", "wait 0");
