@@ -339,8 +339,8 @@ namespace UnityEngine
 		/// <summary>Starts the named coroutine method with its argument, so StopCoroutine can stop it by that name.</summary>
 		public void StartCoroutine(string methodName, object value)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Host.Run(new Host.Routine { owner = this, name = methodName, body = (IEnumerator)m.Invoke(this, new object[] { value }) });
+			IEnumerator body = (IEnumerator)Host.Method(this, methodName).Invoke(this, new object[] { value });
+			Host.Run(new Host.Routine { owner = this, name = methodName, body = body });
 		}
 
 		/// <summary>Stops only the coroutines started by that name.</summary>
