@@ -98,7 +98,7 @@ public class SimpleAiMunk : MonoBehaviour
 
     GameObject currentEscapePoint;
 
-    VikingJoystickControle ptrScriptAI;
+    VikingJoystickControle vikingControlScript;
 
     ResourceLoader Loader;
 
@@ -162,7 +162,7 @@ public class SimpleAiMunk : MonoBehaviour
         {
             if (objPlayer != null)
             {
-                this.ptrScriptAI = objPlayer.GetComponent(typeof(VikingJoystickControle)) as VikingJoystickControle;
+                this.vikingControlScript = objPlayer.GetComponent(typeof(VikingJoystickControle)) as VikingJoystickControle;
 
 				// startHealth is only recorded for fighters; DeathCheck compares against it to
 				// send a healed monk back to attack.
@@ -613,12 +613,12 @@ public class SimpleAiMunk : MonoBehaviour
                     if (distanceBet >= 2.5f && !animation.IsPlaying("walk"))
                         animation.CrossFade("walk");
                     //check for distance <= 2.5f play attack animation + default idle
-                    if (distanceBet < 2.5 && !animation.IsPlaying("attack") && !ptrScriptAI.isAxeSpinning)
+                    if (distanceBet < 2.5 && !animation.IsPlaying("attack") && !vikingControlScript.isAxeSpinning)
                     {
                         animation["attack"].wrapMode = WrapMode.Once;
                         animation.Play("attack");  
                         
-                        ptrScriptAI.Hit(this.dmg);
+                        vikingControlScript.Hit(this.dmg);
 
                         playNPCSound(audioSourceWeapon, hit, false);
                     }
@@ -629,7 +629,7 @@ public class SimpleAiMunk : MonoBehaviour
                     if (distanceBet >= 8f && !animation.IsPlaying("walk"))
                         animation.CrossFade("walk");
                     //check for distance <= 8f play attack animation + default idle
-                    if (distanceBet < 8f && !animation.IsPlaying("attack") && !ptrScriptAI.isAxeSpinning)
+                    if (distanceBet < 8f && !animation.IsPlaying("attack") && !vikingControlScript.isAxeSpinning)
                     {
                         animation["attack"].wrapMode = WrapMode.Once;
                         animation.Play("attack");
@@ -724,7 +724,7 @@ public class SimpleAiMunk : MonoBehaviour
             // refreshed after Destroy is queued.
             myScoreScript.updateScore(i, "Escaped");
             Destroy(gameObject);
-            ptrScriptAI.updateListOfEnemies();
+            vikingControlScript.updateListOfEnemies();
             
         }
     }
@@ -739,7 +739,7 @@ public class SimpleAiMunk : MonoBehaviour
             myScoreScript.isPowerUpSpawnsEnabled = true;
             myScoreScript.StartPowerSpawn();
             Destroy(gameObject);
-            ptrScriptAI.updateListOfEnemies();
+            vikingControlScript.updateListOfEnemies();
         }
     }
 
@@ -877,7 +877,7 @@ public class SimpleAiMunk : MonoBehaviour
                 DeathScene();
             }
 
-            ptrScriptAI.updateListOfEnemies();            
+            vikingControlScript.updateListOfEnemies();            
         }
     }
 

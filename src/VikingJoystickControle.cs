@@ -21,7 +21,7 @@ public class VikingJoystickControle:MonoBehaviour {
 	private float maxHealth = 100;
 	public float health = 100.0f;
 	private GameObject healthGui;
-	private HealthScript ptrScriptAI;
+	private HealthScript healthScript;
 		
 	private bool attacking = false;
 	private bool isRoaring = false;
@@ -126,12 +126,12 @@ public class VikingJoystickControle:MonoBehaviour {
 	
 	void Start() 
 	{
-		ptrScriptAI  = (HealthScript) healthGui.gameObject.GetComponent(typeof(HealthScript));
+		healthScript  = (HealthScript) healthGui.gameObject.GetComponent(typeof(HealthScript));
 		
 		initSpeed = speed;
 		MySelf = transform;
 		
-		ptrScriptAI.updateHealth(health);
+		healthScript.updateHealth(health);
 		
 		if(bloodGameObject != null)
 		{
@@ -243,7 +243,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		if(!isHammerAttacking && !isTrambleAttacking && !isAxeSpinning){
 			
 			health -= power;
-			ptrScriptAI.updateHealth(health);
+			healthScript.updateHealth(health);
 			
 			
 			if(bloodGameObject != null)
@@ -694,7 +694,7 @@ public class VikingJoystickControle:MonoBehaviour {
 				hI.Remove();
 				
 				}
-		ptrScriptAI.updateHealth(health);	
+		healthScript.updateHealth(health);	
 			
 		}//if
 		if(Other.gameObject.GetComponent(typeof(skullItem)) != null)
