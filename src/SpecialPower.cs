@@ -12,7 +12,7 @@ public class SpecialPower : MonoBehaviour {
         Sword,
         Axe
     }
-        ScoreScript scoreScipt;
+        ScoreScript scoreScript;
         public SpecialPower.powerType chosenPower;
         /// <summary>
         /// The timer is static, so every new power-up resets the clock for all that exist; the one
@@ -27,7 +27,7 @@ public class SpecialPower : MonoBehaviour {
     void Awake()
     {
         timer = Time.time;
-        scoreScipt = FindObjectOfType(typeof(ScoreScript)) as ScoreScript;
+        scoreScript = FindObjectOfType(typeof(ScoreScript)) as ScoreScript;
     }
 
     // Update is called once per frame
@@ -48,8 +48,8 @@ public class SpecialPower : MonoBehaviour {
         }
         else
         {
-            scoreScipt.isPowerUpSpawnsEnabled = true;
-            scoreScipt.StartPowerSpawn();
+            scoreScript.isPowerUpSpawnsEnabled = true;
+            scoreScript.StartPowerSpawn();
             destroyMe();
         }
     }

@@ -58,7 +58,7 @@ public class VikingJoystickControle:MonoBehaviour {
 
 	private AttackButton  meleeButton;
 	private AttackButton  roarButton;
-	private ScoreScript scoreScipt;
+	private ScoreScript scoreScript;
 	private ComboCounter comboCounter;
 
 	private float distanceToChosenTarget = 0.0f;
@@ -113,7 +113,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		
 		comboCounter = ((ComboCounter)FindObjectOfType (typeof(ComboCounter)));
 		scoreObject =  GameObject.FindGameObjectWithTag("score");
-		scoreScipt =  (ScoreScript)scoreObject.GetComponent(typeof(ScoreScript)); 
+		scoreScript =  (ScoreScript)scoreObject.GetComponent(typeof(ScoreScript)); 
 		meleeButton  = (AttackButton) GameObject.FindGameObjectWithTag("GuiMelee").GetComponent(typeof(AttackButton));
 		roarButton   = (AttackButton) GameObject.FindGameObjectWithTag("GuiRoar").GetComponent(typeof(AttackButton));
 		healthGui =   GameObject.FindGameObjectWithTag("health");
@@ -183,8 +183,8 @@ public class VikingJoystickControle:MonoBehaviour {
 			autoAttackAngle = 120.0f;
 			autoAttackDistance = 5.0f;
 			areaOfEffectDistance = 3.0f;
-				scoreScipt.isPowerUpSpawnsEnabled = true;
-				scoreScipt.StartPowerSpawn();
+				scoreScript.isPowerUpSpawnsEnabled = true;
+				scoreScript.StartPowerSpawn();
 			}
 	}//end FN
 	
@@ -204,8 +204,8 @@ public class VikingJoystickControle:MonoBehaviour {
 				Hammer.active =false;
 				Axe.active = true;
 				isHammerAttacking = false;
-				scoreScipt.isPowerUpSpawnsEnabled = true;
-				scoreScipt.StartPowerSpawn();
+				scoreScript.isPowerUpSpawnsEnabled = true;
+				scoreScript.StartPowerSpawn();
 				calcNewScore();
 			}else{
 				processHammerDmg();
@@ -217,8 +217,8 @@ public class VikingJoystickControle:MonoBehaviour {
 				isTrambleAttacking =false;
 				thisTransform.localScale = new Vector3(1.0f,1.0f,1.0f);
 				speed = initSpeed;
-				scoreScipt.isPowerUpSpawnsEnabled = true;
-				scoreScipt.StartPowerSpawn();
+				scoreScript.isPowerUpSpawnsEnabled = true;
+				scoreScript.StartPowerSpawn();
 				calcNewScore();
 			}else{
 				processTrambleDmg();
@@ -421,7 +421,7 @@ public class VikingJoystickControle:MonoBehaviour {
 			isAxeSpinning = true;
 			
 			attackRoundAxeButtonScript.StopAllCoroutines();
-			scorePriorToSpinAxe = scoreScipt.score;
+			scorePriorToSpinAxe = scoreScript.score;
 			meleeButton.makeUnresponsive(spinAxeAnimTime, false);
 			roarButton.makeUnresponsive(spinAxeAnimTime, false);
 		}
@@ -450,7 +450,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		}
 			else if(attackType == "hammer")
 		{ 
-			scorePriorToSpinAxe = scoreScipt.score;
+			scorePriorToSpinAxe = scoreScript.score;
 			float _gui_reco_hammer = 1.6f;
 			isHammerAttacking = true;
 			Instantiate(HammerBang,this.transform.position,Quaternion.identity);
@@ -461,7 +461,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		}
 		else if(attackType == "tramble")
 		{
-			scorePriorToSpinAxe = scoreScipt.score;
+			scorePriorToSpinAxe = scoreScript.score;
 			float _gui_reco_tramble = 5.0f;
 			
 			playVikingSound(audioSourceWeapon, audioTramble,true);
@@ -594,7 +594,7 @@ public class VikingJoystickControle:MonoBehaviour {
 	
 	private void calcNewScore()
 	{
-		float scoreFromLastUsedAbilety = (scoreScipt.score - scorePriorToSpinAxe);
+		float scoreFromLastUsedAbilety = (scoreScript.score - scorePriorToSpinAxe);
 		
 		float tmpNewScore = scoreFromLastUsedAbilety * killCounter;
 	
@@ -603,7 +603,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		
 		
 		if(killCounter >=1 ){	
-				scoreScipt.updateScore((tmpNewScore-scoreFromLastUsedAbilety));	
+				scoreScript.updateScore((tmpNewScore-scoreFromLastUsedAbilety));	
 		}//if
 		
 		
@@ -642,16 +642,16 @@ public class VikingJoystickControle:MonoBehaviour {
 			if(tempPower.chosenPower == SpecialPower.powerType.Hammer){
 				//activate hamer button
 				GameObject hammerButtonGameObject =   GameObject.FindGameObjectWithTag("GuiHammer");
-				AttackButton hammerButrtonScript  = (AttackButton) hammerButtonGameObject.GetComponent(typeof(AttackButton));
-				hammerButrtonScript.thisObj.Visible = true;
+				AttackButton hammerButtonScript  = (AttackButton) hammerButtonGameObject.GetComponent(typeof(AttackButton));
+				hammerButtonScript.thisObj.Visible = true;
 				tempPower.destroyMe();
 			}//if
 
 			if(tempPower.chosenPower == SpecialPower.powerType.Tramble){
 				//activate tramble button
 				GameObject trambleButtonGameObject =   GameObject.FindGameObjectWithTag("GuiTramble");
-				AttackButton trambleButrtonScript  = (AttackButton) trambleButtonGameObject.GetComponent(typeof(AttackButton));
-				trambleButrtonScript.thisObj.Visible = true;
+				AttackButton trambleButtonScript  = (AttackButton) trambleButtonGameObject.GetComponent(typeof(AttackButton));
+				trambleButtonScript.thisObj.Visible = true;
 				tempPower.destroyMe();
 			}//if
 			
@@ -701,7 +701,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		{
 		playVikingSound(audioSourcePickUp, audioPickupCha, true);
 			skullItem sI = (skullItem) Other.gameObject.GetComponent(typeof(skullItem));
-		scoreScipt.updateScore(sI.power);
+		scoreScript.updateScore(sI.power);
 		
 		
 		sI.Remove();
@@ -723,7 +723,7 @@ public class VikingJoystickControle:MonoBehaviour {
 	}
 	public void removeMe()
 	{
-		scoreScipt.setFinalScore();
+		scoreScript.setFinalScore();
 		Instantiate(parPlayerDeath,transform.position,Quaternion.identity);	
 		ground  = new Vector3(transform.position.x,0.0f,transform.position.z);		
 		Instantiate(Resources.Load("ParticleFX/BloodSplat"),ground,Quaternion.identity);	
