@@ -47,7 +47,7 @@ public class ResourceLoader : MonoBehaviour {
 	void Start () {
 		// Spawning a Cow and removing it at once runs SimpleAiMunk's setup and removal path one
 		// time at level start.
-		GameObject objCowTemp = Instantiate(Cow, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity) as GameObject;
+		GameObject objCowTemp = Instantiate(Cow, transform.position, Quaternion.identity) as GameObject;
 		SimpleAiMunk goScriptTemp = objCowTemp.GetComponent(typeof(SimpleAiMunk)) as SimpleAiMunk;
 		goScriptTemp.removeMe();
 	}

@@ -158,8 +158,6 @@ public class ScoreScript : MonoBehaviour {
 #region Enemy Control Logic
 		
 	private void initSpawnProcedure(int typeCounter, float spawnSpeed, int typeCounterBeginAt, Object type){
-		int spawnAmount; Object objectToSpawn;
-		int temp = typeCounter;// this i what is already spawned
 		int totalSum = (int)knight + (int)passant + (int)archer ;
 		// Fenris kills are not in the sum. Example for knights: 36 kills gives 36/12 - 2 = 1
 		// knight. With 30 kills it gives 0.5, which truncates to 0.
@@ -178,10 +176,8 @@ public class ScoreScript : MonoBehaviour {
 
 		// The target is passed as the count to reach, so only the shortfall (target minus alive)
 		// is spawned.
-		if(spawnOfType > temp && spawnOfType >= 1 && objPlayer != null){ //spawn som mere	
-			spawnAmount = spawnOfType; 
-			objectToSpawn = type;
-			spawnNpc(temp, spawnAmount, objectToSpawn);
+		if(spawnOfType > typeCounter && spawnOfType >= 1 && objPlayer != null){ //spawn som mere	
+			spawnNpc(typeCounter, spawnOfType, type);
 		}
 	}
 	/*

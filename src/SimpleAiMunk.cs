@@ -719,10 +719,9 @@ public class SimpleAiMunk : MonoBehaviour
     {
         if (other.CompareTag("woods") && this.state == State.escape)
         {
-            int i = 0;
             // An escape through the woods scores 0 under "Escaped". The player's enemy list is
             // refreshed after Destroy is queued.
-            myScoreScript.updateScore(i, "Escaped");
+            myScoreScript.updateScore(0, "Escaped");
             Destroy(gameObject);
             vikingControlScript.updateListOfEnemies();
             

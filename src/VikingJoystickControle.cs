@@ -137,8 +137,7 @@ public class VikingJoystickControle:MonoBehaviour {
 		{
 			foreach (GameObject bloodObject in bloodGameObject)
 			{
-				Component ourObject= bloodObject.GetComponent("GuiBlood");
-				GBlood=  ourObject as GuiBlood;
+				GBlood = bloodObject.GetComponent("GuiBlood") as GuiBlood;
 				GBlood.Hit(health);
 				
 			}	
@@ -252,8 +251,7 @@ public class VikingJoystickControle:MonoBehaviour {
 				{
 					if(bloodObject != null)			
 					{
-						Component ourObject= bloodObject.GetComponent("GuiBlood");
-						GBlood=  ourObject as GuiBlood;
+						GBlood = bloodObject.GetComponent("GuiBlood") as GuiBlood;
 						GBlood.Hit(health);
 					}
 				}	
@@ -388,8 +386,7 @@ public class VikingJoystickControle:MonoBehaviour {
 				
 					SimpleAiMunk script2  = (SimpleAiMunk) closestEnemy.GetComponent(typeof(SimpleAiMunk));
 					SimpleAiMunk otherScript2;
-					Vector3 LastEnemyClose = new Vector3();
-					LastEnemyClose  =closestEnemy.transform.position;
+					Vector3 LastEnemyClose = closestEnemy.transform.position;
 					foreach (GameObject enemy in enemies)
 					{
 						if((closestEnemy != null) && (enemy != null) && (!enemy.Equals(closestEnemy)) && (Vector3.Distance(closestEnemy.transform.position,enemy.transform.position) < areaOfEffectDistance))
@@ -519,13 +516,11 @@ public class VikingJoystickControle:MonoBehaviour {
 		{
 						if(enemy != null){
 				SimpleAiMunk script2  = (SimpleAiMunk) enemy.GetComponent(typeof(SimpleAiMunk));
-				Component checkCompScript = script2;
 				if(script2 != null)
 				{
 							bool tmpTakeDmg = false;
 							if(tjeckWithinDistance(enemy,5)){
-								SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
-								tmpTakeDmg = other_simpleAiMunk.takeDmg(spinAxeDmg);
+								tmpTakeDmg = script2.takeDmg(spinAxeDmg);
 								playVikingSound(audioSourceWeapon, audioBlood, false);
 								if(tmpTakeDmg){		
 									killCounter++;
@@ -545,13 +540,11 @@ public class VikingJoystickControle:MonoBehaviour {
 		{
 			if(enemy != null){
 				SimpleAiMunk script2  = (SimpleAiMunk) enemy.GetComponent(typeof(SimpleAiMunk));
-				Component checkCompScript = script2;
 				if(script2 != null)
 				{
 					bool tmpTakeDmg = false;
 					if(tjeckWithinDistance(enemy,15)){
-						SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
-						tmpTakeDmg = other_simpleAiMunk.takeDmg(hammerDmg);
+						tmpTakeDmg = script2.takeDmg(hammerDmg);
 						playVikingSound(audioSourceSwing, audioBlood, false);
 						if(tmpTakeDmg){		
 							killCounter++;
@@ -571,13 +564,11 @@ public class VikingJoystickControle:MonoBehaviour {
 		{
 			if(enemy != null){
 				SimpleAiMunk script2  = (SimpleAiMunk) enemy.GetComponent(typeof(SimpleAiMunk));
-				Component checkCompScript = script2;
 				if(script2 != null)
 				{
 					bool tmpTakeDmg = false;
 					if(tjeckWithinDistance(enemy,3)){
-						SimpleAiMunk other_simpleAiMunk = (SimpleAiMunk) checkCompScript;
-						tmpTakeDmg = other_simpleAiMunk.takeDmg(hammerDmg);
+						tmpTakeDmg = script2.takeDmg(hammerDmg);
 						playVikingSound(audioSourceSwing, audioBlood, false);
 						if(tmpTakeDmg){		
 							killCounter++;
