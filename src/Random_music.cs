@@ -15,7 +15,7 @@ public class Random_music : MonoBehaviour {
 		musicAudio[3] = song04;
 		// Range with ints excludes the upper bound, so this picks index 0 to 3, one of the four
 		// songs.
-		AudioClip clip = musicAudio[UnityEngine.Random.Range(0, 4)];
+		AudioClip clip = musicAudio[UnityEngine.Random.Range(0, musicAudio.Length)];
 		audio.clip = clip;
 		// A stored music setting of 0 means music is on; the clip is still assigned when it is
 		// off.

@@ -686,7 +686,7 @@ public class SimpleAiMunk : MonoBehaviour
         //Play different random clips on hit and escape animation
         if (!this.isCow && !this.isBox)
         {
-            AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, 6)];
+            AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, hurtAudio.Length)];
 
             audioSourceVoice.pitch = pitchTone;
             playNPCSound(audioSourceVoice, clip, false);
@@ -748,7 +748,7 @@ public class SimpleAiMunk : MonoBehaviour
         if (!this.isCow)
         {
             //play a random yield sound and let animation for hurt play when health is in range
-            AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, 6)];
+            AudioClip clip = hurtAudio[UnityEngine.Random.Range(0, hurtAudio.Length)];
             audioSourceVoice.pitch = pitchTone;
             playNPCSound(audioSourceVoice, clip, false);
 
